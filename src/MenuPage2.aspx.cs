@@ -19,14 +19,14 @@ public partial class MenuPage2 : System.Web.UI.Page
     }
     protected void LinkButton1_Click(object sender, EventArgs e)
     {
-        Response.Redirect("AddCategory.aspx");
+        Response.Redirect("NewAddCategory.aspx");
     }
     protected void LinkButton2_Click(object sender, EventArgs e)
     {
-        Response.Redirect("EditCategories.aspx");
+        Response.Redirect("NewUpdateCategory.aspx");
     }
     protected void LinkButton3_Click(object sender, EventArgs e)
     {
-        Response.Redirect("DeleteCategories.aspx");
+        Response.Redirect("NewDelCategory.aspx");
     }
 }
