@@ -79,6 +79,7 @@ public class PageTests(Site site) : IClassFixture<Site>
     {
         var page = SaveCompany("Acme Turbines", AddCategory("Turbines"));
         Assert.Contains("Successfully Submitted", page.Html);
+        Assert.Equal("/PowerInfoBank.aspx", site.Post(page, ("btnreset", "Reset")).Location);
     }
 
     [Fact]
