@@ -90,8 +90,8 @@ public partial class PowerInfoBank : System.Web.UI.Page
                     TextBox directline = (TextBox)GridView1.Rows[rowIndex].Cells[5].FindControl("txtdirectline");
                     TextBox fax = (TextBox)GridView1.Rows[rowIndex].Cells[6].FindControl("txtfax");
                     TextBox email = (TextBox)GridView1.Rows[rowIndex].Cells[7].FindControl("txtemail");
-                    //create new row in grid
-                    drCurrentRow = dtCurrentTable.NewRow();
+                    //refill the row, or create new row in grid for the last
+                    drCurrentRow = i < dtCurrentTable.Rows.Count ? dtCurrentTable.Rows[i] : dtCurrentTable.NewRow();
                     drCurrentRow["Executiveid"] = i +1;
                     drCurrentRow["Executivename"] = txtexecname.Text;
                     drCurrentRow["Designation"] = txtexecdesignation.Text;
@@ -175,7 +175,7 @@ public partial class PowerInfoBank : System.Web.UI.Page
         ce._State = ddlstate.Text;
         ce._Country = txtcountry.Text;
         ce._PinCode =Convert.ToInt32( txtpincode.Text);
-        ce._StdCode = Convert.ToInt32(txtstdcode.Text);
+        ce._StdCode = txtstdcode.Text == "" ? 0 : Convert.ToInt32(txtstdcode.Text);
         ce._TelNo1 =txttelno1.Text;
         ce._TelNo2 = txttelno2.Text;
         ce._Fax =txtfaxno.Text;
@@ -201,7 +201,7 @@ public partial class PowerInfoBank : System.Web.UI.Page
                 int companyid = r;
                 string executivename = dr["Executivename"].ToString();
                 string designation = dr["Designation"].ToString();
-                int stdcode = Convert.ToInt32(dr["Stdcode"].ToString());
+                int stdcode = dr["Stdcode"].ToString() == "" ? 0 : Convert.ToInt32(dr["Stdcode"].ToString());
 
                 string boardline = dr["Boardline"].ToString();
                 string directline = dr["Directline"].ToString();

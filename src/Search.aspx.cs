@@ -14,7 +14,7 @@ using System.Data.SqlClient;
 public partial class SearchRecord : System.Web.UI.Page
 {
     private string strConnection = ConfigurationManager.ConnectionStrings["connstr"].ConnectionString;
-    private static DataTable dt = new DataTable();
+    private DataTable dt = new DataTable();
     
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -49,7 +49,7 @@ public partial class SearchRecord : System.Web.UI.Page
         string filter = null;
         if (!string.IsNullOrEmpty(txtSearch.Text))
         {
-            filter = string.Format("{0} '%{1}%'", grdSearch.SortExpression, txtSearch.Text.Replace("'", "''"));
+            filter = string.Format("{0} '%{1}%'", grdSearch.SortExpression, Regex.Replace(txtSearch.Text.Replace("'", "''"), @"[\[*]", "[$0]"));
             dv.RowFilter = "Nme like" + filter;
         }
         grdSearch.DataSource = dv;
@@ -59,7 +59,7 @@ public partial class SearchRecord : System.Web.UI.Page
     {
         string Search_Str = txtSearch.Text.ToString();
         // Setup the regular expression and add the Or operator.
-        Regex RegExp = new Regex(Search_Str.Replace(" ", "|").Trim(), RegexOptions.IgnoreCase);
+        Regex RegExp = new Regex(Regex.Escape(Search_Str).Replace("\\ ", "|").Trim(), RegexOptions.IgnoreCase);
         // Highlight keywords by calling the 
         //delegate each time a keyword is found.
         return RegExp.Replace(InputTxt, new MatchEvaluator(ReplaceKeyWords));

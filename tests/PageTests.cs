@@ -106,19 +106,21 @@ public class PageTests(Site site) : IClassFixture<Site>
         Assert.Contains(@"value=""Zenith Cables"" name=""txtcompanyname""", html);
         Assert.Contains(@"value=""411001"" name=""txtpincode""", html);
         Assert.Contains("<td>Ravi</td><td>Director</td><td>20</td>", html);
-        Assert.Contains("<td>Sita</td><td>Director</td><td>20</td>", html);
+        Assert.Contains("<td>Sita</td><td>Director</td><td>0</td>", html);
     }
 
     [Fact]
     public void SearchListsMatchingCompaniesWithTheTextHighlighted()
     {
         int category = AddCategory("Pumps");
-        SaveCompany("Orbit Pumps", category);
+        SaveCompany("E*Trade (Pumps)", category);
         SaveCompany("Kirloskar Pumps", category);
         var page = site.Get("Search.aspx");
         page = site.Post(page, ("__EVENTTARGET", "txtSearch"), ("txtSearch", "LOSK"));
         Assert.Contains("<td>Kir<span class=highlight>losk</span>ar Pumps</td>", page.Html);
-        Assert.DoesNotContain("Orbit", page.Html);
+        Assert.DoesNotContain("Trade", page.Html);
+        page = site.Post(page, ("__EVENTTARGET", "txtSearch"), ("txtSearch", "E*Trade ("));
+        Assert.Contains("<td><span class=highlight>E*Trade</span> <span class=highlight>(</span>Pumps)</td>", page.Html);
     }
 
     [Fact]
@@ -145,21 +147,22 @@ public class PageTests(Site site) : IClassFixture<Site>
         return int.Parse(Regex.Match(site.Get("NewUpdateCategory.aspx").Html, $@"<td>(\d+)</td><td>{name}</td>").Groups[1].Value);
     }
 
-    // an executive added with Add, another added and removed, the last typed into the blank row before Save
+    // an executive added with Add and corrected at Save, another added and removed, the last typed into the blank row
+    // before Save; no STD code for the company or the last executive
     Page SaveCompany(string name, int category)
     {
         (string, string)[] company = [("ddlcategory", category.ToString()), ("ddlstate", "5"), ("txtcompanyname", name),
             ("txtprofile", "Makers"), ("txtaddressline1", "1 Main Road"), ("txtaddressline2", ""), ("txtarea", "Camp"),
-            ("txtcitydist", "Pune"), ("txtcountry", "India"), ("txtpincode", "411001"), ("txtstdcode", "20"),
+            ("txtcitydist", "Pune"), ("txtcountry", "India"), ("txtpincode", "411001"), ("txtstdcode", ""),
             ("txttelno1", "2600100"), ("txttelno2", ""), ("txtfaxno", ""), ("txtEmailID", "info@example.com"),
             ("txtwebsite", name.Split(' ')[0].ToLowerInvariant() + ".example"), ("txtkeyword", "makers")];
         var page = site.Get("PowerInfoBank.aspx");
-        page = site.Post(page, [.. company, .. Executive(2, "Ravi"), ("BTNADD", "Add")]);
-        page = site.Post(page, [.. company, .. Executive(2, "Ravi"), .. Executive(3, "Temp"), ("BTNADD", "Add")]);
+        page = site.Post(page, [.. company, .. Executive(2, "Rav"), ("BTNADD", "Add")]);
+        page = site.Post(page, [.. company, .. Executive(2, "Rav"), .. Executive(3, "Temp"), ("BTNADD", "Add")]);
         Assert.Contains(@"value=""Temp"" name=""GridView1$ctl03$txtexecname""", page.Html);
-        page = site.Post(page, [.. company, .. Executive(2, "Ravi"), .. Executive(3, "Temp"), ("GridView1$ctl03$ImageButton1.x", "1"), ("GridView1$ctl03$ImageButton1.y", "1")]);
+        page = site.Post(page, [.. company, .. Executive(2, "Rav"), .. Executive(3, "Temp"), ("GridView1$ctl03$ImageButton1.x", "1"), ("GridView1$ctl03$ImageButton1.y", "1")]);
         Assert.DoesNotContain("Temp", page.Html);
-        return site.Post(page, [.. company, .. Executive(2, "Ravi"), .. Executive(3, "Sita"), ("btnsave", "Save")]);
+        return site.Post(page, [.. company, .. Executive(2, "Ravi"), .. Executive(3, "Sita"), ("GridView1$ctl03$txtstdcode", ""), ("btnsave", "Save")]);
     }
 
     static (string, string)[] Executive(int row, string name) =>
