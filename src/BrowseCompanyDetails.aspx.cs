@@ -35,12 +35,12 @@ public partial class BrowseDetails : System.Web.UI.Page
             ddlstate.DataValueField = "stateid";
             ddlstate.DataBind();
         }
-        string a = Request.QueryString["CompanyID"];
+        string companyid = Request.QueryString["CompanyID"];
         SqlConnection cnn1 = new SqlConnection();
         cnn1.ConnectionString = StrConnection;
         cnn1.Open();
-        string query1 = "Select * from PowerInfoBankCompany where CompanyID=" + Convert.ToInt32(a) + "";
-        string query2 = "Select ExecutiveName,Designation,StdCode,BoardLine,DirectLine,Fax,Email from ExecutiveDetails where CompanyID=" + Convert.ToInt32(a) + "";
+        string query1 = "Select * from PowerInfoBankCompany where CompanyID=" + Convert.ToInt32(companyid) + "";
+        string query2 = "Select ExecutiveName,Designation,StdCode,BoardLine,DirectLine,Fax,Email from ExecutiveDetails where CompanyID=" + Convert.ToInt32(companyid) + "";
 
         SqlCommand updcmd1 = new SqlCommand(query2, cnn1);
         SqlCommand updcmd = new SqlCommand(query1, cnn1);
@@ -51,40 +51,23 @@ public partial class BrowseDetails : System.Web.UI.Page
         SqlDataReader dr = updcmd.ExecuteReader();
         while (dr.Read())
         {
-            int cat1 = Convert.ToInt32(dr["CategoryID"].ToString());
-            ddlcategory.SelectedValue = cat1.ToString();
-            string cmpnyname = dr["Nme"].ToString();
-            txtcompanyname.Text =cmpnyname;
-            string prfl = dr["prof"].ToString();
-            txtprofile.Text = prfl;
-            string addln1 = dr["Address1"].ToString();
-            txtaddressline1.Text = addln1;
-            string addln2 = dr["Address2"].ToString();
-            txtaddressline2.Text = addln2;
-            string area = dr["Area"].ToString();
-            txtarea.Text = area;
-            string citydist = dr["CityDist"].ToString();
-            txtcitydist.Text = citydist;
-            int stat1 = Convert.ToInt32(dr["Stat"].ToString());
-            ddlstate.SelectedValue = stat1.ToString();
-            string ctry = dr["country"].ToString();
-            txtcountry.Text = ctry;
-            string pincd = dr["pin"].ToString();
-            txtpincode.Text = pincd;
-            string stdcd = dr["StdCode"].ToString();
-            txtstdcode.Text = stdcd;
-            string tel1 = dr["Telno1"].ToString();
-            txttelno1.Text = tel1;
-            string tel2 = dr["Telno2"].ToString();
-            txttelno2.Text = tel2;
-            string fax = dr["fax"].ToString();
-            txtfaxno.Text = fax;
-            string email = dr["EmailID"].ToString();
-            txtEmailID.Text = email;
-            string website = dr["Website"].ToString();
-            txtwebsite.Text = website;
-            string keyword = dr["Keywords"].ToString();
-            txtkeyword.Text = keyword;
+            ddlcategory.SelectedValue = dr["CategoryID"].ToString();
+            txtcompanyname.Text = dr["Nme"].ToString();
+            txtprofile.Text = dr["prof"].ToString();
+            txtaddressline1.Text = dr["Address1"].ToString();
+            txtaddressline2.Text = dr["Address2"].ToString();
+            txtarea.Text = dr["Area"].ToString();
+            txtcitydist.Text = dr["CityDist"].ToString();
+            ddlstate.SelectedValue = dr["Stat"].ToString();
+            txtcountry.Text = dr["country"].ToString();
+            txtpincode.Text = dr["pin"].ToString();
+            txtstdcode.Text = dr["StdCode"].ToString();
+            txttelno1.Text = dr["Telno1"].ToString();
+            txttelno2.Text = dr["Telno2"].ToString();
+            txtfaxno.Text = dr["fax"].ToString();
+            txtEmailID.Text = dr["EmailID"].ToString();
+            txtwebsite.Text = dr["Website"].ToString();
+            txtkeyword.Text = dr["Keywords"].ToString();
         }
         dr.Close();
         cnn1.Close();
