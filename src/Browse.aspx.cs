@@ -24,11 +24,11 @@ public partial class Browse : System.Web.UI.Page
         SqlConnection cnn1 = new SqlConnection();
         cnn1.ConnectionString = strconnection;
         cnn1.Open();
-        SqlCommand OleCmdobj = new SqlCommand();
-        OleCmdobj.Connection = cnn1;
-        OleCmdobj.CommandType = CommandType.Text;
-        OleCmdobj.CommandText = cmd;
-        SqlDataReader dr = OleCmdobj.ExecuteReader();
+        SqlCommand SqlCmdobj = new SqlCommand();
+        SqlCmdobj.Connection = cnn1;
+        SqlCmdobj.CommandType = CommandType.Text;
+        SqlCmdobj.CommandText = cmd;
+        SqlDataReader dr = SqlCmdobj.ExecuteReader();
         GridView1.DataSource = dr;
         GridView1.DataBind();
         cnn1.Close();
