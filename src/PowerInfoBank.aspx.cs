@@ -198,7 +198,6 @@ public partial class PowerInfoBank : System.Web.UI.Page
             }
             else
             {
-                int companyid = r;
                 string executivename = dr["Executivename"].ToString();
                 string designation = dr["Designation"].ToString();
                 int stdcode = dr["Stdcode"].ToString() == "" ? 0 : Convert.ToInt32(dr["Stdcode"].ToString());
@@ -209,7 +208,7 @@ public partial class PowerInfoBank : System.Web.UI.Page
                 string email = dr["Email"].ToString();
                 Executives ex = new Executives();
 
-                ex._CompanyID = companyid;
+                ex._CompanyID = r;
 
                 ex._ExecutiveName = executivename;
                 ex._Designation = designation;
@@ -220,9 +219,7 @@ public partial class PowerInfoBank : System.Web.UI.Page
                 ex._DirectLine = directline;
                 ex._Fax = fax;
                 ex._Email = email;
-                DALCategory dc1 = new DALCategory();
-
-                dc1.insertexecutive(ex);
+                dc.insertexecutive(ex);
             }
 
 
